@@ -32,7 +32,7 @@ public class CheckPointManager : MonoBehaviour {
 			GameManager.instance.isCheckPointCleard= true;
 			GameManager.newBikePos=CheckPointPosition.transform.position;
 			gpController.CheckPoint.SetActive(true);
-			gpController.SoundController.CheckPointSource.Play();
+			gpController.SoundController.PlayCheckPointSound();
 			// Disabling the box collider makes this checkpoint save the position and count only
 			// once.
 			GetComponent<BoxCollider>().enabled = false;

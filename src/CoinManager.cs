@@ -29,7 +29,7 @@ public class CoinManager : MonoBehaviour {
 
 		if (Other.collider.tag=="Coin") {
 
-			gpController.SoundController.CoinCollectSource.Play();
+			gpController.SoundController.CoinSound();
 			coinCounter++;
 			StartCoroutine(CoinAnimation(2,Other.transform));
 			
