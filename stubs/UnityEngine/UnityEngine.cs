@@ -1,5 +1,4 @@
-// A plain stand-in for the Unity engine: only the members that the scripts, the example and the tests
-// call, and a player loop that runs frames. No physics, rendering, sound output or file storage.
+// A plain stand-in for the Unity engine: what the scripts, the example and the tests call, and a player loop.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -17,7 +16,7 @@ public struct Vector3 {
 	public Vector3 (float x, float y, float z) { this.x = x; this.y = y; this.z = z; }
 	public static Vector3 operator + (Vector3 a, Vector3 b) => new Vector3 (a.x + b.x, a.y + b.y, a.z + b.z);
 	public static Vector3 operator - (Vector3 a, Vector3 b) => new Vector3 (a.x - b.x, a.y - b.y, a.z - b.z);
-	public override string ToString () => "(" + x + ", " + y + ", " + z + ")";
+	public override string ToString () => $"({x}, {y}, {z})";
 }
 
 // Keeps the Euler angles it was made from; nothing here composes rotations.
@@ -35,13 +34,7 @@ public class Object {
 
 	public static Object Instantiate (Object original, Vector3 position, Quaternion rotation)
 	{
-		var map = new Dictionary<Object, Object> ();
-		var clone = ((GameObject)original).Copy (null, map);
-		foreach (var c in map.Values.OfType<Component> ())
-			for (var t = c.GetType (); t != typeof(Component); t = t.BaseType)
-				foreach (var f in t.GetFields (BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (f.GetValue (c) is Object o && map.ContainsKey (o))
-						f.SetValue (c, map[o]);
+		var clone = ((GameObject)original).Copy (null);
 		clone.SetActive (true);
 		clone.transform.position = position;
 		clone.transform.rotation = rotation;
@@ -50,24 +43,24 @@ public class Object {
 
 	public static void Destroy (Object obj) => obj.destroyed = true;
 
-	public static T FindObjectOfType<T> () where T : Object => GameObject.scene.Where (g => g.live).SelectMany (g => g.components).OfType<T> ().FirstOrDefault ();
+	public static T FindObjectOfType<T> () where T : Object => GameObject.Live.OfType<T> ().FirstOrDefault ();
 }
 
 public class GameObject : Object {
 	internal static List<GameObject> scene = new ();
 	internal List<Component> components = new ();
-	public string tag = "Untagged";
+	public string tag;
 	public Transform transform;
-	public bool activeSelf { get; private set; }
+	public bool activeSelf { get; private set; } = true;
 
 	public GameObject (string name)
 	{
 		this.name = name;
-		activeSelf = true;
 		transform = AddComponent<Transform> ();
 		scene.Add (this);
 	}
 
+	internal static IEnumerable<Component> Live => scene.Where (g => g.live).SelectMany (g => g.components);
 	internal bool live => !destroyed && activeSelf && (transform.parent == null || transform.parent.gameObject.live);
 
 	public void SetActive (bool value) => activeSelf = value;
@@ -87,21 +80,15 @@ public class GameObject : Object {
 			b.Call (methodName, value);
 	}
 
-	internal GameObject Copy (Transform parent, Dictionary<Object, Object> map)
+	internal GameObject Copy (Transform parent)
 	{
-		var g = new GameObject (name) { tag = tag, activeSelf = activeSelf };
-		map[this] = g;
-		map[transform] = g.transform;
+		var g = (GameObject)MemberwiseClone ();
+		g.components = components.Select (c => c.Copy (g)).ToList ();
+		g.transform = g.GetComponent<Transform> ();
 		g.transform.parent = parent;
-		g.transform.localPosition = transform.localPosition;
-		g.transform.rotation = transform.rotation;
-		foreach (var c in components.Skip (1)) {
-			var copy = c.Copy (g);
-			g.components.Add (copy);
-			map[c] = copy;
-		}
+		scene.Add (g);
 		foreach (var child in transform.children.ToList ())
-			child.gameObject.Copy (g.transform, map);
+			child.gameObject.Copy (g.transform);
 		return g;
 	}
 }
@@ -172,7 +159,7 @@ public class MonoBehaviour : Behaviour {
 		Call (methodName);
 	}
 
-	// Like Unity, runs the routine up to its first yield at once.
+	// As in Unity, the routine runs up to its first yield at once.
 	public void StartCoroutine (IEnumerator routine)
 	{
 		if (routine.MoveNext ())
@@ -203,7 +190,7 @@ public static class Application {
 	public static int targetFrameRate;
 }
 
-// The Unity player's frame loop and scene loading.
+// The Unity player's part: frames, and loading an empty scene.
 public static class PlayerLoop {
 	static HashSet<MonoBehaviour> awoken = new (), started = new ();
 
@@ -212,12 +199,12 @@ public static class PlayerLoop {
 		Time.deltaTime = deltaTime;
 		for (int i = 0; i < frames; i++) {
 			Time.time += deltaTime;
-			var scripts = GameObject.scene.Where (g => g.live).SelectMany (g => g.components).OfType<MonoBehaviour> ().Where (b => b.enabled).ToList ();
+			var scripts = GameObject.Live.OfType<MonoBehaviour> ().Where (b => b.enabled).ToList ();
 			foreach (var b in scripts.Where (awoken.Add))
 				b.Call ("Awake");
 			foreach (var b in scripts.Where (started.Add))
 				b.Call ("Start");
-			foreach (var b in scripts.Where (b => b.gameObject.live))
+			foreach (var b in scripts)
 				b.Call ("Update");
 			foreach (var co in MonoBehaviour.coroutines.ToList ())
 				if (!co.owner.gameObject.live || !co.routine.MoveNext ())
@@ -225,11 +212,9 @@ public static class PlayerLoop {
 		}
 	}
 
-	// Empties the scene, as loading a new level does.
 	public static void Clear ()
 	{
 		GameObject.scene.Clear ();
 		MonoBehaviour.coroutines.Clear ();
-		Time.time = 0;
 	}
 }

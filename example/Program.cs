@@ -1,0 +1,27 @@
+using UnityEngine;
+using static System.Console;
+
+PlayerPrefs.SetString ("SOUND", "ON");
+var level = new Level ();
+var gp = level.gpController;
+var sound = gp.SoundController;
+var bike = level.manager.Bike.transform;
+level.Run (0.1f);
+var target = BikePos.instance.transform;
+WriteLine ($"start: bike {bike.position} {bike.rotation.eulerAngles}, {Application.targetFrameRate} fps, camera target {target.position} {target.rotation.eulerAngles}");
+level.DriveInto (level.coin);
+level.Run (0.6f);
+WriteLine ($"coin: {gp.CoinsText.text} coin, score {bike.GetComponent<BikeController> ().score}, sound {sound.coinSound.isPlaying}, gone 0.6 s on {Object.FindObjectOfType<CapsuleCollider> () == null}");
+level.DriveInto (level.checkPoint);
+WriteLine ($"checkpoint: {gp.CheckPointCount} passed, saved {GameManager.newBikePos}, sound {sound.checkPointSound.isPlaying}");
+level.DriveInto (level.obstacle);
+WriteLine ($"obstacle: crash {BikeController.crash}");
+level.manager.ContinueFromLastCP ();
+level.Run (0.1f);
+WriteLine ($"continue: bike {level.manager.Bike.transform.position}, crash {BikeController.crash}, camera target {target.position}");
+level.DriveInto (level.finish);
+level.Run (1.6f);
+WriteLine ($"finish: {gp.CheckPoint.GetComponent<UnityEngine.UI.Text> ().text}, controllable {BikeController.isControllable}, 1.6 s on game-complete screen {gp.GameCompleteScreen.activeSelf}, stars sound {sound.starsSound.isPlaying}");
+PlayerPrefs.SetString ("SOUND", "OFF");
+sound.PlayTireLandSound ();
+WriteLine ($"sound OFF: tire land sound {sound.tireLandSound.isPlaying}");
